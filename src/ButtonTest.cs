@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ButtonTest : MonoBehaviour {
+
+	void OnClick () {
+		SysMgr.instance.Screenshot();
+	}
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>
+/// Overlay comparing the physical device orientation with the screen orientation, size and
+/// autorotate flags. Needs a GUIText on this object.
+/// </summary>
+public class OrientationOutput : MonoBehaviour {
+    private GUIText gui;
+    private string orient1;
+    private string orient2;
+
+	// Use this for initialization
+	void Start () 
+	{
+	    gui = GetComponent<GUIText>();
+	}
+	
+	void OnGUI () 
+	{
+	    DeviceOrientation device = Input.deviceOrientation;
+	    // Any reading that is not landscape, including FaceUp, FaceDown and Unknown, is shown as
+	    // Portrait.
+	    orient1 = (device == DeviceOrientation.LandscapeLeft || device == DeviceOrientation.LandscapeRight) ? "Landscape" : "Portrait";
+	    orient2 = (Screen.orientation == ScreenOrientation.LandscapeRight || Screen.orientation == ScreenOrientation.LandscapeLeft) ? "Landscape" : "Portrait";
+	    gui.text = "Device: " + orient1 + "\nScreen: " + orient2 + "\nW: " + Screen.width + " H: " + Screen.height + "\nRot Portrait: " + Screen.autorotateToPortrait + "\nRot Landscape Left: " + Screen.autorotateToLandscapeLeft;
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Vuforia
+{
+	/// <summary>
+	/// Empty concrete subclass, so the abstract Vuforia behaviour can be attached as a component.
+	/// </summary>
+	public class ImageTargetBehaviour : ImageTargetAbstractBehaviour {
+	}
+}
