@@ -6,6 +6,8 @@ using System.Collections;
 /// echoes it to the console with a "###" tag.
 /// </summary>
 public class Analytics : MonoBehaviour{
+    public enum Categories {AR, Video, Webpage, VirtualTour}
+
     public static Analytics	instance;
 	
 	// Flurry API Key
@@ -39,7 +41,7 @@ public class Analytics : MonoBehaviour{
     void SetPlatform() {
         // The platform is always set to ANDROID here, whatever device runs it.
         FlurryAndroid.setContinueSessionMillis(1);
-        SysMgr.platform = Platform.ANDROID;
+        SysMgr.platform = Platform.Android;
     }
 
     void StartSession () {

@@ -1,5 +1,9 @@
 using UnityEngine;
 
+using AnalyticCategory = Analytics.Categories;
+
+public enum FTest {AR, Virtual, Video}
+
 public class FlurryTest : MonoBehaviour {
 	public FTest			ftest;
 	public string 			title;

@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Collections;
 
+public enum VirtualMenu {Home, Help}
+
 /// <summary>
 /// Positions the home or help icon in the top-left corner and handles its click.
 /// </summary>

@@ -15,6 +15,7 @@ public class Initialize : MonoBehaviour {
     void Start ()
     {
         w = new WWW("www.google.com");
+        StartCoroutine(checkConnection());
     }
     
     IEnumerator checkConnection()

@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Collections;
 
+using AnalyticCategory = Analytics.Categories;
+
 public class InteractiveLoader : MonoBehaviour {
 	
 	public string title;

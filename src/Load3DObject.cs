@@ -1,5 +1,7 @@
 using UnityEngine;
 
+using AnalyticCategory = Analytics.Categories;
+
 public class Load3DObject : MonoBehaviour {
 	
 	public string title;

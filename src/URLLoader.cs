@@ -1,6 +1,10 @@
 using UnityEngine;
 using System.Collections;
 
+using AnalyticCategory = Analytics.Categories;
+
+public enum Webview {youtube, page, external}
+
 public class URLLoader : MonoBehaviour {
 	
 	public string title;

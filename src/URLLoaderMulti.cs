@@ -1,5 +1,7 @@
 using UnityEngine;
 
+using AnalyticCategory = Analytics.Categories;
+
 public class URLLoaderMulti : MonoBehaviour {
 
 	public string title;

@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public enum BundleConnect {Loader, Error}
+
 public class VirtualTourManager : MonoBehaviour {
 
 	/// <summary>
