@@ -12,9 +12,13 @@ public static partial class Scenes
 	{
 		Host.RegisterScene(0, "Init", InitScene.Build);
 		Host.RegisterScene(1, "Main", MainScene.Build);
+		RegisterTour();
+		RegisterPaint();
 		RegisterMore();
 	}
 
+	static partial void RegisterTour();
+	static partial void RegisterPaint();
 	static partial void RegisterMore();
 
 	public static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0)
