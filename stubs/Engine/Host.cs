@@ -211,7 +211,7 @@ namespace UnityEngine
 			Wake(b);
 		}
 
-		internal static GameObject CloneHierarchy(GameObject original, Component wanted)
+		internal static Object CloneHierarchy(GameObject original, Component wanted)
 		{
 			Dictionary<object, object> map = new Dictionary<object, object>();
 			List<GameObject> made = new List<GameObject>();
@@ -231,7 +231,7 @@ namespace UnityEngine
 			finally { building--; built = outer; }
 			if (outer != null) outer.AddRange(made);
 			if (building == 0) WakeAll(made);
-			return wanted != null ? (GameObject)(object)map[wanted] as GameObject ?? root : root;
+			return wanted != null ? (Object)map[wanted] : root;
 		}
 
 		static GameObject CloneNode(GameObject src, Transform parent, Dictionary<object, object> map)
