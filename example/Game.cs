@@ -13,10 +13,10 @@ public static class Game
 	/// <summary>Starts the app at scene 0 with its data (saved preferences, screenshots) in dataPath.</summary>
 	public static void Start(string dataPath)
 	{
+		string server = AssetServer.Start();
 		Host.Reset(typeof(SysMgr).Assembly, typeof(Host).Assembly);
 		Application.persistentDataPath = dataPath;
 		Directory.CreateDirectory(dataPath);
-		string server = AssetServer.Start();
 		SysMgr.domain = server;
 		SysMgr.debugDomain = server + "adhoc/";
 		SysMgr.androidURL = server + "getAssetsAndroid.php";
