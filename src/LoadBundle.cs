@@ -98,7 +98,7 @@ public class LoadBundle : MonoBehaviour {
 				ShowError();
 			}
 		}else if(isLocal == true) {
-			StartCoroutine(LoadLocalPrefabs(bundleName));
+			StartCoroutine(LoadLocalPrefabs(bundleName.Replace(SysMgr.assetBundlePrefix, string.Empty).Replace(bExtension, string.Empty)));
 			SysMgr.canTap = true;
 			SysMgr.canInteract = true;
 			System.GC.Collect();
