@@ -16,7 +16,7 @@ public class ContactButton : MonoBehaviour {
 	IEnumerator Run(){
 		yield return null;
 		canClick = false;
-		test.SendMessage("ShowPage");
+		test.SendMessage("Contact");
 		yield return new WaitForSeconds(0.5f);
 		ResetClick();
 	}

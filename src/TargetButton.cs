@@ -27,7 +27,7 @@ public class TargetButton : MonoBehaviour {
 		SysMgr.instance.ResetTitle();
 		yield return null;
 		canClick = false;
-		test.SendMessage("ShowAlert");
+		test.SendMessage("Target");
 		yield return new WaitForSeconds(0.5f);
 		ResetClick();
 	}
