@@ -89,9 +89,9 @@ namespace UnityEngine
 		public static List<string> openedURLs = new List<string>();
 
 		public static void LoadLevel(int index) { Host.RequestLoad(index, false); }
-		public static void LoadLevel(string name) { LoadLevel(IndexOrError(name)); }
+		public static void LoadLevel(string name) { int i = IndexOrError(name); if (i >= 0) LoadLevel(i); }
 		public static AsyncOperation LoadLevelAsync(int index) { return Host.RequestLoad(index, true); }
-		public static AsyncOperation LoadLevelAsync(string name) { return LoadLevelAsync(IndexOrError(name)); }
+		public static AsyncOperation LoadLevelAsync(string name) { int i = IndexOrError(name); return i >= 0 ? LoadLevelAsync(i) : null; }
 		static int IndexOrError(string name)
 		{
 			int i = Host.IndexOf(name);
