@@ -10,7 +10,6 @@ public class TargetTests : AppTest
 	string Page(string id, string type) { return SysMgr.domain + "query.php?id=" + id + "&type=" + type; }
 	int Opened(string url) { return Count("### Opening WebView: " + url + "\n"); }
 	// The tour scene "AssetBundle" is another part's: its load may fail here.
-	void NoOtherErrors() { Assert.All(Host.Errors, e => Assert.Contains("couldn't be loaded", e)); }
 
 	[Fact]
 	public void TrackingFoundAndLostReachSysMgrAndTheTargetsChildren()
@@ -136,6 +135,11 @@ public class TargetTests : AppTest
 	public void TrackedOrTappedTourTargetLoadsItsPlayground()
 	{
 		Scan();
+		Run("track Catalog found\ntouch 820 360\nwait 0.6");
+		Assert.Contains("Loading Playset: Fort", Output);
+		Assert.Equal("Fort", PlayerPrefs.GetString("target"));
+		Start();
+		Scan();
 		Run("track Tower found\nwait 1.1");
 		Assert.Equal("Loading Playground", Get<UILabel>("Title").text);
 		Assert.True(Obj("LoadingPlayset").activeSelf);
@@ -144,10 +148,8 @@ public class TargetTests : AppTest
 		Assert.Contains("Loading Playset: Tower", Output);
 		Assert.Equal("Tower", PlayerPrefs.GetString("target"));
 		Assert.Contains(FlurryAndroid.events, e => e.Key == "Virtual Tour" && e.Value["VirtualTour"] == "Tower Tower");
-		Run("track Tower lost\ntrack Catalog found\ntouch 820 360\nwait 0.6");
-		Assert.Contains("Loading Playset: Fort", Output);
-		Assert.Equal("Fort", PlayerPrefs.GetString("target"));
-		NoOtherErrors();
+		Assert.Contains("# scene 2 \"AssetBundle\" loaded", Output);
+		NoErrors();
 	}
 
 	[Fact]
