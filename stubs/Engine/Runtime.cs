@@ -66,7 +66,19 @@ namespace UnityEngine
 	{
 		public static int width = 1280;
 		public static int height = 720;
-		public static ScreenOrientation orientation = ScreenOrientation.Portrait;
+		static ScreenOrientation asked = ScreenOrientation.Portrait, shown = ScreenOrientation.Portrait;
+		/// <summary>Under AutoRotation the screen turns to the device's orientation where its autorotate flag allows it.</summary>
+		public static ScreenOrientation orientation
+		{
+			get
+			{
+				ScreenOrientation d = (ScreenOrientation)Input.deviceOrientation;
+				if (asked == ScreenOrientation.AutoRotation && d >= ScreenOrientation.Portrait && d <= ScreenOrientation.LandscapeRight
+					&& new[] { autorotateToPortrait, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft, autorotateToLandscapeRight }[(int)d - 1]) shown = d;
+				return shown;
+			}
+			set { asked = value; if (value != ScreenOrientation.AutoRotation) shown = value; }
+		}
 		public static bool autorotateToPortrait = true;
 		public static bool autorotateToPortraitUpsideDown = true;
 		public static bool autorotateToLandscapeLeft = true;
