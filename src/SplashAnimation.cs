@@ -48,7 +48,7 @@ public class SplashAnimation : MonoBehaviour {
 	
 	/// <summary>
 	/// Staggered by 0.25 s: logo over 1.5 s, then the phone image and the instructions over 0.75 s
-	/// each. tap is only moved off screen here and never tweened back.
+	/// each, then tap over 0.75 s.
 	/// </summary>
 	IEnumerator Start(){
 		yield return new WaitForSeconds(0.5f);
@@ -58,6 +58,7 @@ public class SplashAnimation : MonoBehaviour {
 		yield return new WaitForSeconds(0.25f);
 		LeanTween.moveY(instructions, insPos.y, speed).setEase(LeanTweenType.easeOutQuad);
 		yield return new WaitForSeconds(0.25f);
+		LeanTween.moveY(tap, tapPos.y, speed).setEase(LeanTweenType.easeOutQuad);
 	}
 	
 	
