@@ -115,5 +115,6 @@ public static class Program
 		Game.Start(data);
 		string line;
 		while ((line = Console.ReadLine()) != null) Game.Command(line.Trim());
+		Host.Quit();
 	}
 }
