@@ -436,9 +436,11 @@ public class SysMgr : MonoBehaviour
 	}
 	public void ActivateARcam()
 	{
+		vuforia.enabled = true;
 	}
 	public void DeactivateARcam()
 	{
+		vuforia.enabled = false;
 	}
 	/// <summary>
 	/// Hidden position of the scroll panel on the y axis; ShowScrollView moves it to 0.
