@@ -465,6 +465,8 @@ namespace UnityEngine
 		/// <summary>Runs one frame of the player loop.</summary>
 		public static void Frame()
 		{
+			// A Destroy between frames (a command's) is done before the next frame, as at the engine's end of frame.
+			foreach (var d in destroyQueue.Where(d => Time.time >= d.time - 1e-4f).ToList()) { destroyQueue.Remove(d); DestroyNow(d.obj); }
 			inFrame = true;
 			Time.Advance(FrameTime);
 			FrameStarted?.Invoke();
