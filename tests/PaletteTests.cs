@@ -77,6 +77,7 @@ public class PaletteTests : AppTest
 		Assert.Contains("### ANALYTICS_SAVECOMBO: Color4 | Red, Blue, Yellow", Output);
 		Assert.Equal("14", PlayerPrefs.GetString("comboString"));
 		Assert.Equal(new[] { "SavedCombo1(Clone)", "SavedCombo4(Clone)" }, Listed());
+		Assert.Equal(-0.3f, Obj("SavedCombo4(Clone)").transform.localPosition.y, 3);
 		NoErrors();
 	}
 
