@@ -462,11 +462,20 @@ namespace UnityEngine
 				if (IsLive(m) && m.started && Methods(m.GetType(), message).Length > 0) Call(m, message, null, false);
 		}
 
+		static void RunDestroys()
+		{
+			foreach (var d in destroyQueue.Where(d => Time.time >= d.time - 1e-4f).ToList())
+			{
+				destroyQueue.Remove(d);
+				DestroyNow(d.obj);
+			}
+		}
+
 		/// <summary>Runs one frame of the player loop.</summary>
 		public static void Frame()
 		{
 			// A Destroy between frames (a command's) is done before the next frame, as at the engine's end of frame.
-			foreach (var d in destroyQueue.Where(d => Time.time >= d.time - 1e-4f).ToList()) { destroyQueue.Remove(d); DestroyNow(d.obj); }
+			RunDestroys();
 			inFrame = true;
 			Time.Advance(FrameTime);
 			FrameStarted?.Invoke();
@@ -481,11 +490,7 @@ namespace UnityEngine
 			inEndPhase = true;
 			RunCoroutines(true);
 			inEndPhase = false;
-			foreach (var d in destroyQueue.Where(d => Time.time >= d.time - 1e-4f).ToList())
-			{
-				destroyQueue.Remove(d);
-				DestroyNow(d.obj);
-			}
+			RunDestroys();
 			Input.EndFrame();
 			if (pendingLoad.HasValue && Time.frameCount >= pendingLoad.Value.frame)
 			{
