@@ -87,7 +87,7 @@ public partial class MainScene
 		targetButton.gameObject.SetActive(false);
 		GameObject home = Tappable("HomeButton", homeGroup, 0.8f, 0f);
 		homeButton = home.AddComponent<HomeButton>();
-		homeButton.homeParent = homeGroup;
+		homeButton.homeParent = gui;
 		homeButton.anchor = homeAnchor;
 		homeButton.btn = new[] { folderButton.gameObject, saveComboButton.gameObject, camButton.gameObject, contactButton.gameObject, targetButton.gameObject };
 		homeButton.btnIcons = System.Array.ConvertAll(homeButton.btn, b => b.transform);
