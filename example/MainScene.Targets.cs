@@ -49,12 +49,12 @@ public partial class MainScene
 		multi.analyticCategory = Cat.Video;
 		VirtualPlayMulti play = Tappable("CatalogTour", catalog, 0.5f, 0).AddComponent<VirtualPlayMulti>();
 		play.title = "Catalog";
-		play.scene = "Fort";
+		play.scene = "350-1402";
 		play.analyticCategory = Cat.VirtualTour;
 
 		InteractiveLoader tour = Obj("TowerTour", ImageTarget("Tower", 6f)).AddComponent<InteractiveLoader>();
 		tour.title = "Tower";
-		tour.scene = "Tower";
+		tour.scene = "350-1401";
 		tour.analyticCategory = Cat.VirtualTour;
 
 		GameObject debug = Obj("DebugText");

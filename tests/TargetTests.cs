@@ -105,7 +105,7 @@ public class TargetTests : AppTest
 		Run("send CamButton Up\ntrack Video found\nwait 1.5\ntrack Video lost\nsend CamButton Up\nwait 0.6");
 		Run("send TourButton Up\ntrack Video found\nwait 1.5\ntrack Video lost");
 		Assert.DoesNotContain("Opening WebView", Output);
-		Assert.DoesNotContain("Found: Tower", Output);
+		Assert.DoesNotContain("Found: 350-1401", Output);
 		NoErrors();
 	}
 
@@ -115,7 +115,7 @@ public class TargetTests : AppTest
 		Scan();
 		Run("track Slide found\ntrack Video found\ntrack Tower found\nwait 1.5");
 		Assert.DoesNotContain("Opening WebView", Output);
-		Assert.DoesNotContain("Found: Tower", Output);
+		Assert.DoesNotContain("Found: 350-1401", Output);
 		NoErrors();
 	}
 
@@ -136,8 +136,8 @@ public class TargetTests : AppTest
 	{
 		Scan();
 		Run("track Catalog found\ntouch 820 360\nwait 0.6");
-		Assert.Contains("Loading Playset: Fort", Output);
-		Assert.Equal("Fort", PlayerPrefs.GetString("target"));
+		Assert.Contains("Loading Playset: 350-1402", Output);
+		Assert.Equal("350-1402", PlayerPrefs.GetString("target"));
 		Start();
 		Scan();
 		Run("track Tower found\nwait 1.1");
@@ -145,9 +145,9 @@ public class TargetTests : AppTest
 		Assert.True(Obj("LoadingPlayset").activeSelf);
 		Assert.False(Get<CloudRecoBehaviour>("Scanner").enabled);
 		Run("wait 0.5");
-		Assert.Contains("Loading Playset: Tower", Output);
-		Assert.Equal("Tower", PlayerPrefs.GetString("target"));
-		Assert.Contains(FlurryAndroid.events, e => e.Key == "Virtual Tour" && e.Value["VirtualTour"] == "Tower Tower");
+		Assert.Contains("Loading Playset: 350-1401", Output);
+		Assert.Equal("350-1401", PlayerPrefs.GetString("target"));
+		Assert.Contains(FlurryAndroid.events, e => e.Key == "Virtual Tour" && e.Value["VirtualTour"] == "Tower 350-1401");
 		Assert.Contains("# scene 2 \"AssetBundle\" loaded", Output);
 		NoErrors();
 	}
