@@ -5,18 +5,17 @@ using Xunit;
 
 public class TourPaintTests : AppTest
 {
-	/// <summary>The tour scene, a second in; then what LoadBundle does once the playset is in (help shown,
-	/// level loaded) and the press that dismisses the help, which unlocks tapping.</summary>
+	/// <summary>The tour scene, a second in: LoadBundle has downloaded the playset and shown the help, and a
+	/// press dismisses the help, which unlocks tapping. With the server down the level never loads.</summary>
 	void Tour(bool loaded = true)
 	{
 		Start();
-		Host.RegisterScene(2, "AssetBundle", TourScene.Build);
+		if (!loaded) SysMgr.domain = "http://127.0.0.1:1/";
 		Run("load AssetBundle\nwait 1.1");
-		if (!loaded) return;
-		SysMgr.levelLoaded = SysMgr.helpIsOn = true;
-		Obj("NavigationHelp").transform.position = Vector3.zero;
-		Run("touch 640 700\nwait 0.2");
+		if (loaded) Run("touch 640 700\nwait 0.2");
 	}
+
+	float Size { get { return TourScene.current.uiCam.orthographicSize; } }
 
 	Vector3 Screen(string name)
 	{
@@ -93,14 +92,14 @@ public class TourPaintTests : AppTest
 	public void WheelGoesToTheCornersAndSpinsWhileDragged()
 	{
 		Tour(false);
-		Assert.Equal(1f, SysMgr.topPos, 3);
-		Assert.Equal(-1f, SysMgr.bottomPos, 3);
-		Assert.Equal(-16f / 9, SysMgr.leftPos, 3);
-		Assert.Equal(new Vector3(-16f / 9, 1, 0), Obj("Icons").transform.position);
-		Assert.Equal(new Vector3(16f / 9, 1, 0), Obj("Logo").transform.position);
-		Assert.Equal(5f + 16f / 9 - 1.65729f, X("Wheel"), 3);
+		Assert.Equal(Size, SysMgr.topPos, 3);
+		Assert.Equal(-Size, SysMgr.bottomPos, 3);
+		Assert.Equal(-16f / 9 * Size, SysMgr.leftPos, 3);
+		Assert.Equal(new Vector3(-16f / 9 * Size, Size, 0), Obj("Icons").transform.position);
+		Assert.Equal(new Vector3(16f / 9 * Size, Size, 0), Obj("Logo").transform.position);
+		Assert.Equal(5f + 16f / 9 * Size - 1.65729f, X("Wheel"), 3);
 		Run("send WheelGroup Show\nwait 0.4");
-		Assert.Equal(16f / 9, X("Wheel"), 3);
+		Assert.Equal(16f / 9 * Size, X("Wheel"), 3);
 
 		SpinWheel spin = Get<SpinWheel>("Wheel");
 		Input.Press(new Vector3(1230, 60));
@@ -143,8 +142,8 @@ public class TourPaintTests : AppTest
 	{
 		Tour();
 		Assert.Equal(90, Get<UISprite>("Home").width);
-		Assert.Equal(-16f / 9 + 67f / 360, X("Home"), 3);
-		Assert.Equal(-16f / 9 + 165f / 360, X("Help"), 3);
+		Assert.Equal(-16f / 9 * Size + 67f / 360, X("Home"), 3);
+		Assert.Equal(-16f / 9 * Size + 165f / 360, X("Help"), 3);
 		Run("send Help OnClick");
 		Assert.Equal(Vector3.zero, Obj("NavigationHelp").transform.position);
 		Assert.False(SysMgr.canTap);
