@@ -51,6 +51,8 @@ public partial class MainScene
 		arCam = arCamera.AddComponent<Camera>();
 		VuforiaBehaviour vuforia = arCamera.AddComponent<VuforiaBehaviour>();
 		arCamera.AddComponent<ReOrient>();
+		// "Activate" sent to the AR camera turns it back on through this receiver.
+		arCamera.AddComponent<ButtonResetOrientation>();
 		ClickObjMain arClick = arCamera.AddComponent<ClickObjMain>();
 		arClick.cam = arCam;
 		arClick.mask = 1 << ARLayer;

@@ -108,6 +108,7 @@ public class PaletteTests : AppTest
 		Assert.True(SysMgr.modeCam);
 		Assert.False(Obj("FolderExitIcon").activeSelf);
 		Assert.Equal(-2f, Y("ScrollPanel"), 3);
+		Assert.True(Get<VuforiaBehaviour>("ARCamera").enabled);
 		NoErrors();
 	}
 
