@@ -21,7 +21,6 @@ namespace UnityEngine
 	}
 	public class Mesh : Object { }
 	public class Font : Object { public Font(string name) { this.name = name; } }
-	public class Shader : Object { }
 
 	public class Material : Object
 	{
@@ -237,7 +236,6 @@ namespace UnityEngine
 		public List<string> played = new List<string>();
 		public bool Play(string animation) { current = animation; played.Add(animation); return true; }
 		public void CrossFade(string animation, float fadeLength) { Play(animation); }
-		public bool IsPlaying(string animation) { return current == animation; }
 	}
 
 	public struct WebCamDevice

@@ -433,8 +433,6 @@ namespace UnityEngine
 		}
 
 		internal static void AddInvoke(MonoBehaviour b, string method, float delay) { invokes.Add((b, method, Time.time + delay)); }
-		internal static void CancelInvoke(MonoBehaviour b, string method) { invokes.RemoveAll(i => ReferenceEquals(i.b, b) && (method == null || i.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour b, string method) { return invokes.Any(i => ReferenceEquals(i.b, b) && i.method == method); }
 
 		static void RunInvokes()
 		{
@@ -546,7 +544,5 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1f : 0f; } }
-		public bool allowSceneActivation = true;
 	}
 }

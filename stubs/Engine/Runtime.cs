@@ -21,10 +21,7 @@ namespace UnityEngine
 		static double now;
 		public static float time { get { return (float)now; } }
 		public static float deltaTime { get; private set; }
-		public static float fixedDeltaTime { get { return Host.FrameTime; } }
-		public static float timeScale = 1f;
 		public static int frameCount { get; private set; }
-		public static float realtimeSinceStartup { get { return (float)now; } }
 		internal static void Advance(float dt) { now += dt; deltaTime = dt; frameCount++; }
 	}
 
@@ -40,7 +37,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
 		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
-		public static bool GetButton(string buttonName) { return GetAxis(buttonName) != 0; }
 		public static bool GetButtonUp(string buttonName) { return buttonsUp.Contains(buttonName); }
 
 		/// <summary>Host: the finger goes down at a screen point (seen from the next frame on).</summary>
