@@ -130,6 +130,7 @@ public class SysMgr : MonoBehaviour
 
 		// Set in Awake so other scripts' Start methods can already use SysMgr.instance.
 		instance = this;
+		StartTrackCount ();
 		
 		ResetTitle ();
 

@@ -22,15 +22,16 @@ namespace Vuforia
 		List<ITrackableEventHandler> handlers = new List<ITrackableEventHandler>();
 
 		public string TrackableName { get { return mTrackableName; } }
-		public Status CurrentStatus { get; private set; } = Status.NOT_FOUND;
+		public Status CurrentStatus { get; private set; } = Status.UNKNOWN;
 
 		public void RegisterTrackableEventHandler(ITrackableEventHandler handler) { handlers.Add(handler); }
 		public bool UnregisterTrackableEventHandler(ITrackableEventHandler handler) { return handlers.Remove(handler); }
 
-		/// <summary>Host: the tracker reports this target's new status; every handler hears of it.</summary>
+		/// <summary>Host: the tracker reports this target's status; every handler hears of a change.</summary>
 		public void OnTrackerUpdate(Status newStatus)
 		{
 			Status previous = CurrentStatus;
+			if (newStatus == previous) return;
 			CurrentStatus = newStatus;
 			foreach (ITrackableEventHandler h in handlers.ToList()) h.OnTrackableStateChanged(previous, newStatus);
 		}
@@ -48,8 +49,17 @@ namespace Vuforia
 		void OnDisable() { Debug.Log("[vuforia] " + Stage + " off"); }
 	}
 
-	/// <summary>The AR camera.</summary>
-	public class VuforiaBehaviour : ARStageBehaviour { protected override string Stage { get { return "AR camera"; } } }
+	/// <summary>The AR camera, whose tracker reports each trackable not yet seen as not found.</summary>
+	public class VuforiaBehaviour : ARStageBehaviour
+	{
+		protected override string Stage { get { return "AR camera"; } }
+
+		void Update()
+		{
+			foreach (TrackableBehaviour t in FindAll<TrackableBehaviour>())
+				if (t.gameObject.activeInHierarchy && t.CurrentStatus == TrackableBehaviour.Status.UNKNOWN) t.OnTrackerUpdate(TrackableBehaviour.Status.NOT_FOUND);
+		}
+	}
 	public abstract class CloudRecoAbstractBehaviour : ARStageBehaviour { protected override string Stage { get { return "scanner"; } } }
 	public abstract class BackgroundPlaneAbstractBehaviour : ARStageBehaviour { protected override string Stage { get { return "video background"; } } }
 	public abstract class HideExcessAreaAbstractBehaviour : ARStageBehaviour { protected override string Stage { get { return "excess area mask"; } } }

@@ -15,7 +15,10 @@ public class TargetTests : AppTest
 	public void TrackingFoundAndLostReachSysMgrAndTheTargetsChildren()
 	{
 		Scan();
-		Run("track Slide found\nwait 0.1");
+		// Content of targets not yet found is hidden by the tracker's first update and takes no tap.
+		Assert.False(Get<Renderer>("SlideBase").enabled || Get<BoxCollider>("CatalogVideo").enabled);
+		Run("track Slide found\ntouch 460 360\ntrack Slide found\nwait 0.1");
+		Assert.DoesNotContain("URL: ", Output);
 		Assert.Equal(1, SysMgr.trackCount);
 		Assert.Equal("Slide", SysMgr.trackingName);
 		Assert.True(Get<ClickObjMain>("ARCamera").enabled);
@@ -149,6 +152,19 @@ public class TargetTests : AppTest
 		Assert.Equal("350-1401", PlayerPrefs.GetString("target"));
 		Assert.Contains(FlurryAndroid.events, e => e.Key == "Virtual Tour" && e.Value["VirtualTour"] == "Tower 350-1401");
 		Assert.Contains("# scene 2 \"AssetBundle\" loaded", Output);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ScanningStartsAfreshWhenTheTourReturnsToMain()
+	{
+		Scan();
+		Run("track Tower found\nwait 3\ntouch 640 700\nwait 0.2\nsend Home OnClick\nwait 3");
+		Assert.Equal("Count: 0\nName: Tower", Get<GUIText>("DebugText").text);
+		Assert.Equal("SCANNING...", Get<UILabel>("Title").text);
+		Run("track Video found\nwait 1.1\nback\nwait 2\ntrack Video lost\ntrack Tower found\nwait 1.5");
+		Assert.Equal(1, Opened(Page("v1deo1d", "youtube")));
+		Assert.Equal(2, Count("Loading Playset: 350-1401"));
 		NoErrors();
 	}
 
