@@ -41,15 +41,34 @@ public static class Game
 		return s;
 	}
 
-	/// <summary>Carries out one command line; false for an unknown command.</summary>
+	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	/// <summary>A value of the enum by its name; a number or an unknown name is a bad value.</summary>
+	static T Named<T>(string s) where T : struct, Enum
+	{
+		if (!Enum.IsDefined(typeof(T), s)) throw new FormatException();
+		return Enum.Parse<T>(s);
+	}
+
+	/// <summary>Carries out one command line; false for an unknown command or a bad or missing value.</summary>
 	public static bool Command(string line)
+	{
+		try { return Carry(line); }
+		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is OverflowException)
+		{
+			Console.WriteLine("# bad or missing value: " + line);
+			return false;
+		}
+	}
+
+	static bool Carry(string line)
 	{
 		string[] a = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		if (a.Length == 0 || a[0].StartsWith("#")) return true;
 		GameObject go;
 		switch (a[0])
 		{
-			case "wait": Host.Run(float.Parse(a[1], CultureInfo.InvariantCulture)); return true;
+			case "wait": Host.Run(F(a[1])); return true;
 			case "send":
 				if ((go = Find(a[1])) != null)
 				{
@@ -57,15 +76,21 @@ public static class Game
 				}
 				return true;
 			case "track":
+				if (a[2] != "found" && a[2] != "lost") throw new FormatException();
 				if ((go = Find(a[1])) != null)
 					go.GetComponent<TrackableBehaviour>().OnTrackerUpdate(a[2] == "found" ? TrackableBehaviour.Status.TRACKED : TrackableBehaviour.Status.NOT_FOUND);
 				return true;
-			case "touch":
-				Touch(float.Parse(a[1], CultureInfo.InvariantCulture), float.Parse(a[2], CultureInfo.InvariantCulture),
-					a.Length > 3 ? float.Parse(a[3], CultureInfo.InvariantCulture) : 0.1f);
+			case "touch": Touch(F(a[1]), F(a[2]), a.Length > 3 ? F(a[3]) : 0.1f); return true;
+			case "drag": Drag(new Vector3(F(a[1]), F(a[2]), 0), new Vector3(F(a[3]), F(a[4]), 0), a.Length > 5 ? F(a[5]) : 0.1f); return true;
+			case "axis": Input.SetAxis(a[1], F(a[2])); return true;
+			case "orient": Input.deviceOrientation = Named<DeviceOrientation>(a[1]); return true;
+			case "device":
+				RuntimePlatform platform = Named<RuntimePlatform>(a[1]);
+				int width = int.Parse(a[2]), height = int.Parse(a[3]);
+				Application.platform = platform;
+				Screen.width = width;
+				Screen.height = height;
 				return true;
-			case "axis": Input.SetAxis(a[1], float.Parse(a[2], CultureInfo.InvariantCulture)); return true;
-			case "orient": Input.deviceOrientation = (DeviceOrientation)Enum.Parse(typeof(DeviceOrientation), a[1]); return true;
 			case "back": Prime31.EtceteraAndroidManager.BackKey(); return true;
 			case "show": if ((go = Find(a[1])) != null) Console.WriteLine(Describe(go)); return true;
 			case "load":
@@ -86,12 +111,29 @@ public static class Game
 		Host.Frame();
 	}
 
-	/// <summary>The object's active state, position and what it shows.</summary>
+	/// <summary>Presses at one screen point, moves to the other in steps over the time given, and releases.</summary>
+	public static void Drag(Vector3 from, Vector3 to, float seconds)
+	{
+		Input.Press(from);
+		Host.Frame();
+		int steps = Math.Max(1, (int)Math.Round(seconds / Host.FrameTime));
+		for (int i = 1; i <= steps; i++)
+		{
+			Input.Move(Vector3.Lerp(from, to, i / (float)steps));
+			Host.Frame();
+		}
+		Input.Release();
+		Host.Frame();
+	}
+
+	/// <summary>The object's active state, position, rotation and what it shows.</summary>
 	public static string Describe(GameObject go)
 	{
 		StringBuilder s = new StringBuilder(go.name + ": " + (go.activeInHierarchy ? "active" : "inactive") + " at " + go.transform.position);
+		if (Math.Abs(go.transform.rotation.w) < 0.999999f) s.Append(" rotation=" + go.transform.eulerAngles);
 		foreach (Component c in go.GetComponents<Component>())
 		{
+			if (c is Camera cam) s.Append(" rect=" + cam.rect);
 			if (c is UILabel l) s.Append(" text=\"" + l.text + "\"");
 			if (c is UISprite sp) s.Append(" sprite=" + sp.spriteName + " size=" + sp.width + "x" + sp.height);
 			if (c is UITexture t) s.Append(" texture=" + (t.mainTexture ? t.mainTexture.name + " " + t.mainTexture.width + "x" + t.mainTexture.height : "none"));

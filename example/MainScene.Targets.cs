@@ -65,8 +65,9 @@ public partial class MainScene
 		ext.AddComponent<AudioSource>().clip = new AudioClip("click");
 		ext.AddComponent<OpenExtURL>().link = "http://www.example.com/";
 
-		// The contact link opens the bar's contact page; the target link resets to scanning.
-		ContactButton contact = Obj("ContactLink", gui).AddComponent<ContactButton>();
+		// The contact link opens the bar's contact page (it sits outside the GUI, which the page hides);
+		// the target link resets to scanning.
+		ContactButton contact = Obj("ContactLink").AddComponent<ContactButton>();
 		contact.uiButton = contact.gameObject.AddComponent<UIButton>();
 		contact.test = contactButton.gameObject;
 		GameObject targetLink = Obj("TargetLink", gui);

@@ -44,12 +44,17 @@ public partial class MainScene
 
 	void Core()
 	{
-		// The AR camera: Vuforia's camera behaviour, the orientation script and the tap router for
+		// The AR camera: Vuforia's camera behaviours, the orientation script and the tap router for
 		// objects on tracked targets (switched on while a target is tracked).
 		arCamera = Obj("ARCamera", null, 0, 0, -10);
 		arCamera.tag = "MainCamera";
 		arCam = arCamera.AddComponent<Camera>();
 		VuforiaBehaviour vuforia = arCamera.AddComponent<VuforiaBehaviour>();
+		arCamera.AddComponent<ComponentFactoryStarterBehaviour>();
+		arCamera.AddComponent<HideExcessAreaBehaviour>();
+		arCamera.AddComponent<DigitalEyewearBehaviour>();
+		arCamera.AddComponent<DeviceTrackerBehaviour>();
+		Obj("BackgroundPlane", arCamera).AddComponent<BackgroundPlaneBehaviour>();
 		arCamera.AddComponent<ReOrient>();
 		// "Activate" sent to the AR camera turns it back on through this receiver.
 		arCamera.AddComponent<ButtonResetOrientation>();
@@ -72,7 +77,8 @@ public partial class MainScene
 		title.transform.localPosition = new Vector3(0, 0.9f, 0);
 		flash = Obj("Flash", gui);
 		flash.AddComponent<UISprite>().alpha = 0f;
-		watermark = Inactive(Obj("Watermark", gui));
+		// The watermark sits outside the GUI, which SysMgr hides while it captures.
+		watermark = Inactive(Obj("Watermark"));
 		loadingBG = Inactive(Obj("LoadingBG", gui));
 		loadingPlayset = Inactive(Obj("LoadingPlayset", gui));
 		GameObject loadingGroup = Obj("LoadingGroup", gui);

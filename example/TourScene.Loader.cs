@@ -50,10 +50,15 @@ public static partial class Scenes
 		b.windowObj = new[] { Obj("NavigationHelp", null, 0, -3f), Host.Asset(Obj("ErrorWindow")), Host.Asset(Obj("DownloadDialog")) };
 	}
 
-	/// <summary>The playset menu (Menu's buttons) and a launch button (LoadScene) for 350-1402.</summary>
+	/// <summary>The playset menu (Menu's buttons), a launch button (LoadScene) for 350-1402, and a camera whose
+	/// tap router (ClickBasic) sends Up to the tapped CloseToMain.</summary>
 	static void Menu()
 	{
 		GameObject loading = Inactive(Obj("Loading"));
+		ClickBasic click = Cam("MenuCamera").gameObject.AddComponent<ClickBasic>();
+		click.cam = click.GetComponent<Camera>();
+		click.loading = loading;
+		Tappable("CloseToMain", null, 0, -0.8f).AddComponent<CloseToMain>();
 		Obj("Menu").AddComponent<global::Menu>().loading = loading;
 		GameObject launch = Obj("Launch");
 		launch.AddComponent<AudioSource>();

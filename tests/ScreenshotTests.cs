@@ -44,7 +44,7 @@ public class ScreenshotTests : AppTest
 		Run("send CamButton Up\nwait 0.6\nsend Shutter Up\nwait 0.1");
 		Assert.Equal("", Title);
 		Assert.False(Active("GUI"));
-		Assert.True(Obj("Watermark").activeSelf);
+		Assert.True(Active("Watermark"));
 		Assert.False(Get<CloudRecoBehaviour>("Scanner").enabled);
 
 		Run("wait 0.2");

@@ -1,5 +1,6 @@
 using System.IO;
 using UnityEngine;
+using Vuforia;
 using Xunit;
 
 public class StartupTests : AppTest
@@ -17,6 +18,7 @@ public class StartupTests : AppTest
 		Assert.True(File.Exists(Path.Combine(Data, "notes.txt")));
 		Assert.Contains("No Internet connection. Retrying in 2 seconds", Output);
 		Assert.Contains("# scene 1 \"Main\" loaded", Output);
+		Assert.IsType<VuforiaBehaviourComponentFactory>(BehaviourComponentFactory.Instance);
 		Assert.Equal(1, Count("### ANALYTICS INITIALIZED"));
 		Assert.Equal(1, Count("### ANALYTICS_OS: Android"));
 		Assert.Contains("text=\"SCANNING...\"", Shown("Title"));

@@ -86,6 +86,8 @@ public class TargetTests : AppTest
 		Run("send ContactLink OnClick\nwait 0.5");
 		Assert.Equal(Page("pridetia.com/ownership/customer_service", "page"), EtceteraAndroid.webViewUrl);
 		Assert.Contains("### ANALYTICS_CONTACT", Output);
+		Run("back\nwait 2.5\nsend ContactLink OnClick\nwait 0.5");
+		Assert.Equal(2, Count("### ANALYTICS_CONTACT"));
 		NoErrors();
 	}
 

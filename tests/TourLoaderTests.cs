@@ -78,10 +78,7 @@ public class TourLoaderTests : AppTest
 		Assert.NotNull(Obj("bundle_350-1402_and(Clone)"));
 		Assert.False(Get<BackgroundAssetBundleLoader>("BackgroundLoader").enabled);
 		Assert.DoesNotContain("Downloading:", Output);
-		SysMgr.os = "ios";
-		Screen.width = 1136;
-		Screen.height = 640;
-		Run("load BundleTools\nwait 3");
+		Run("device IPhonePlayer 1136 640\nload Init\nwait 0.1\nload BundleTools\nwait 3");
 		BackgroundAssetBundleLoader bg = Get<BackgroundAssetBundleLoader>("BackgroundLoader");
 		Assert.Equal(new[] { 1, 1 }, bg.downloaded);
 		Assert.False(bg.enabled);
@@ -118,6 +115,11 @@ public class TourLoaderTests : AppTest
 		Assert.Equal("Test4C", Application.loadedLevelName);
 		Run("load Menu\nwait 0.1\ntouch 690 480");
 		Assert.Equal("Sandbox", Application.loadedLevelName);
+		Run("load Menu\nwait 0.1\ntouch 640 72 0.02");
+		Assert.True(Obj("Loading").activeSelf);
+		Run("wait 0.1");
+		Assert.Equal(1, SysMgr.instructions);
+		Assert.Equal("Main", Application.loadedLevelName);
 		NoErrors();
 	}
 

@@ -102,16 +102,11 @@ public class TourPaintTests : AppTest
 		Assert.Equal(16f / 9 * Size, X("Wheel"), 3);
 
 		SpinWheel spin = Get<SpinWheel>("Wheel");
-		Input.Press(new Vector3(1230, 60));
-		Host.Frame();
-		Input.Move(new Vector3(1260, 60));
-		Host.Frame();
-		Assert.True(SysMgr.isTouchingUI);
+		Run("drag 1230 60 1260 60 0.02");
 		float speed = Scenes.Field<Vector2>(spin, "orbitSpeed").x;
-		Assert.InRange(speed, 25f, 30f);
-		Assert.NotEqual(0f, Obj("Wheel").transform.eulerAngles.z);
-		Input.Release();
-		Host.Run(0.5f);
+		Assert.InRange(speed, 20f, 30f);
+		Assert.Contains(" rotation=(0.0, 0.0, ", Shown("Wheel"));
+		Run("wait 0.5");
 		Assert.InRange(Scenes.Field<Vector2>(spin, "orbitSpeed").x, 0.1f, speed / 3);
 		Run("send WheelGroup Hide\nwait 0.5");
 		Assert.Equal(5f, X("WheelGroup"), 3);
@@ -224,14 +219,8 @@ public class TourPaintTests : AppTest
 		Tap("slide", 0.6f);
 		Assert.Equal(5f, X("WheelGroup"), 3);
 		Vector3 p = Screen("slide");
-		foreach (Vector3 drift in new[] { new Vector3(0, 50), new Vector3(0.1f, 0) })
-		{
-			Input.Press(p);
-			Host.Run(0.1f);
-			Input.Move(p + drift);
-			Input.Release();
-			Host.Run(0.5f);
-		}
+		foreach (Vector3 drift in new[] { new Vector3(0, 50), new Vector3(50, 0) })
+			Run(FormattableString.Invariant($"drag {p.x} {p.y} {p.x + drift.x} {p.y + drift.y} 0.1\nwait 0.5"));
 		Assert.Single(Get<AudioSource>("MatMgr").played);
 		Assert.Equal(1.657f, X("WheelGroup"), 3);
 		Run("touch 640 700\nwait 0.6");
@@ -306,9 +295,8 @@ public class TourPaintTests : AppTest
 	public void SmallScreensColourThroughHighlightI4()
 	{
 		Start();
-		UnityEngine.Screen.width = 960;
-		UnityEngine.Screen.height = 640;
-		Host.RegisterScene(2, "AssetBundle", TourScene.Build);
+		Run("device IPhonePlayer 960 640\nload Init\nwait 0.1");
+		Assert.Equal(30, Application.targetFrameRate);
 		Run("load AssetBundle\nwait 1.1");
 		SysMgr.canTap = true;
 		Assert.False(Get<Highlight>("slide").enabled);

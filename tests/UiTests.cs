@@ -19,6 +19,8 @@ public class UiTests : AppTest
 		Assert.Equal(S.LandscapeLeft, Screen.orientation);
 		Assert.Equal("SCANNING...", Title);
 		Assert.False(SysMgr.portraitMode);
+		Assert.False(Game.Command("orient Sideways"));
+		Assert.Contains("# bad or missing value: orient Sideways", Output);
 		Run("orient PortraitUpsideDown\nsend ResetOrientation OnClick\nwait 0.1");
 		Assert.Equal(S.Portrait, Screen.orientation);
 		Assert.True(SysMgr.portraitMode);
