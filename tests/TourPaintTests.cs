@@ -104,7 +104,7 @@ public class TourPaintTests : AppTest
 		SpinWheel spin = Get<SpinWheel>("Wheel");
 		Run("drag 1230 60 1260 60 0.02");
 		float speed = Scenes.Field<Vector2>(spin, "orbitSpeed").x;
-		Assert.InRange(speed, 20f, 30f);
+		Assert.InRange(speed, 25f, 30f);
 		Assert.Contains(" rotation=(0.0, 0.0, ", Shown("Wheel"));
 		Run("wait 0.5");
 		Assert.InRange(Scenes.Field<Vector2>(spin, "orbitSpeed").x, 0.1f, speed / 3);
