@@ -13,7 +13,7 @@ public partial class TourScene
 	// The swatch groups: name, material prefix, cleaned colour names in swatch order.
 	static readonly string[][] groups = {
 		new[] { "Metals", "m", "Silver", "Cherry", "Copper" },
-		new[] { "Plastics", "pr", "Red", "Green", "Forest Green", "Bottle Green" },
+		new[] { "Plastics", "pr", "Red", "Green", "Forest Green", "Bottle Green", "Cobalt Blue" },
 		new[] { "TwoColors", "2", "Beige-Gray", "Green-Beige", "Red-Yellow" },
 		new[] { "EcoArmors", "e", "Red", "Hunter Green", "Brown" },
 		new[] { "Ropes", "r", "Red", "Green", "Black" },

@@ -72,10 +72,13 @@ public class CamFeed: MonoBehaviour
             camfeed = new WebCamTexture(setCam, 1024, 768, 15);
         }
         // Starts the device once during setup, then pauses it and shows the blank texture until
-        // RunCam.
-        camfeed.Play();
-        GetComponent<Renderer>().material.mainTexture = camfeed;
-        camfeed.Pause();
+        // RunCam. Without a device there is no feed and the blank texture stays.
+        if (camfeed != null)
+        {
+            camfeed.Play();
+            GetComponent<Renderer>().material.mainTexture = camfeed;
+            camfeed.Pause();
+        }
         GetComponent<Renderer>().material.mainTexture = blankTexture;
         playground.SetActive(true);
 	}
@@ -94,7 +97,7 @@ public class CamFeed: MonoBehaviour
 	}
 	
 	void ExitCam(){
-	 if (camfeed.isPlaying)
+	 if (camfeed != null && camfeed.isPlaying)
                 camfeed.Stop();
 	}
 	
@@ -102,6 +105,7 @@ public class CamFeed: MonoBehaviour
 	requested = false;
 	if(!initialized){InitCam();}
 	
+	    if (camfeed == null){return;}
 	    camfeed.Play();
 	    // Blank texture stays visible for 0.35 s while the device starts.
 	    Invoke("AssignCamFeedTexture", 0.35f);
@@ -114,8 +118,8 @@ public class CamFeed: MonoBehaviour
     void OnApplicationQuit()
     {
 		GetComponent<Renderer>().material.mainTexture = blankTexture;
-		// camfeed exists only after InitCam.
-		if(initialized){
+		// camfeed exists only after InitCam, and only when a device was listed.
+		if(initialized && camfeed != null){
         camfeed.Stop();
 		}
 		initialized = false;

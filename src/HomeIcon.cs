@@ -138,9 +138,9 @@ public class HomeIcon : MonoBehaviour {
     }
 
     /// <summary>
-    /// The device orientation is read before autorotation is unlocked, then after half a second one
-    /// landscape or portrait family is locked to match. Face-up or face-down keeps the family of
-    /// the current screen orientation.
+    /// The device orientation is read before autorotation is unlocked, then after half a second the
+    /// landscape or portrait orientation it was held in is locked, either way up. Face-up or
+    /// face-down keeps the current screen orientation.
     /// </summary>
     IEnumerator Leave2()
     {
@@ -155,23 +155,23 @@ public class HomeIcon : MonoBehaviour {
         {
             case DeviceOrientation.LandscapeLeft:
             case DeviceOrientation.LandscapeRight:
-                Screen.orientation = ScreenOrientation.Landscape;
+                Screen.orientation = orientation == DeviceOrientation.LandscapeRight ? ScreenOrientation.LandscapeRight : ScreenOrientation.LandscapeLeft;
                 print("### Group 1 called");
                 break;
             case DeviceOrientation.Portrait:
             case DeviceOrientation.PortraitUpsideDown:
-                Screen.orientation = ScreenOrientation.Portrait;
+                Screen.orientation = orientation == DeviceOrientation.PortraitUpsideDown ? ScreenOrientation.PortraitUpsideDown : ScreenOrientation.Portrait;
                 print("### Group 2 called");
                 break;
             case DeviceOrientation.FaceUp:
             case DeviceOrientation.FaceDown:
                 if (Screen.orientation == ScreenOrientation.LandscapeLeft || Screen.orientation == ScreenOrientation.LandscapeRight)
                 {
-                    Screen.orientation = ScreenOrientation.Landscape;
+                    Screen.orientation = Screen.orientation == ScreenOrientation.LandscapeRight ? ScreenOrientation.LandscapeRight : ScreenOrientation.LandscapeLeft;
                 }
                 else if (Screen.orientation == ScreenOrientation.Portrait || Screen.orientation == ScreenOrientation.PortraitUpsideDown)
                 {
-                    Screen.orientation = ScreenOrientation.Portrait;
+                    Screen.orientation = Screen.orientation == ScreenOrientation.PortraitUpsideDown ? ScreenOrientation.PortraitUpsideDown : ScreenOrientation.Portrait;
                 }
                 print("### Group 3 called");
                 break;

@@ -102,23 +102,23 @@ public class HomeIcon_bkup : MonoBehaviour
         {
             case DeviceOrientation.LandscapeLeft:
             case DeviceOrientation.LandscapeRight:
-                Screen.orientation = ScreenOrientation.Landscape;
+                Screen.orientation = orientation == DeviceOrientation.LandscapeRight ? ScreenOrientation.LandscapeRight : ScreenOrientation.LandscapeLeft;
                 print("### Group 1 called");
                 break;
             case DeviceOrientation.Portrait:
             case DeviceOrientation.PortraitUpsideDown:
-                Screen.orientation = ScreenOrientation.Portrait;
+                Screen.orientation = orientation == DeviceOrientation.PortraitUpsideDown ? ScreenOrientation.PortraitUpsideDown : ScreenOrientation.Portrait;
                 print("### Group 2 called");
                 break;
             case DeviceOrientation.FaceUp:
             case DeviceOrientation.FaceDown:
                 if (Screen.orientation == ScreenOrientation.LandscapeLeft || Screen.orientation == ScreenOrientation.LandscapeRight)
                 {
-                    Screen.orientation = ScreenOrientation.Landscape;
+                    Screen.orientation = Screen.orientation == ScreenOrientation.LandscapeRight ? ScreenOrientation.LandscapeRight : ScreenOrientation.LandscapeLeft;
                 }
                 else if (Screen.orientation == ScreenOrientation.Portrait || Screen.orientation == ScreenOrientation.PortraitUpsideDown)
                 {
-                    Screen.orientation = ScreenOrientation.Portrait;
+                    Screen.orientation = Screen.orientation == ScreenOrientation.PortraitUpsideDown ? ScreenOrientation.PortraitUpsideDown : ScreenOrientation.Portrait;
                 }
                 print("### Group 3 called");
                 break;

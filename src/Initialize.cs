@@ -24,6 +24,7 @@ public class Initialize : MonoBehaviour {
         if (w.error != null) {
             print("No Internet connection. Retrying in 2 seconds");
             yield return new WaitForSeconds(2);
+            w = new WWW("www.google.com");
             StartCoroutine(checkConnection());
         }
         else {

@@ -48,9 +48,9 @@ public class LoadBundle : MonoBehaviour {
 		//Get the domain name from SysMgr
 		checkURL = SysMgr.GetDomain();
 		
-		//Use the android bundle
+		//Use the iOS bundle on iOS and the android bundle elsewhere
 		string bExtension = string.Empty;
-		bExtension = "_and";
+		bExtension = SysMgr.os == "ios" ? "_ios" : "_and";
 
 		//Check if bundle name exists, if so load that, otherwise load from local scene
 		if(PlayerPrefs.HasKey("target")) {
@@ -70,10 +70,9 @@ public class LoadBundle : MonoBehaviour {
 				SysMgr.progressAmount = w.progress;
 				yield return null;
 			}
-			if(w.error == null) {
+			//Convert to int and store in version; a reply that is no number counts as an error
+			if(w.error == null && int.TryParse(w.text, out version)) {
 				print("### Version: " + w.text);
-				//Convert to int and store in version
-				version = Convert.ToInt32(w.text);
 				
 				//If the prefs has NOT been set, set it
 				if(!PlayerPrefs.HasKey(bundleName)) {
@@ -142,7 +141,7 @@ public class LoadBundle : MonoBehaviour {
 			SysMgr.levelLoaded = true;
 			StartCoroutine(ResetText());
 		}
-		
+		w.Dispose();
 	}
 	
 	IEnumerator ResetText () {

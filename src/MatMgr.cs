@@ -122,7 +122,8 @@ public class MatMgr : MonoBehaviour {
     }
 
     /// <summary>
-    /// isHighlighting stays true until AssignColor applies index i, 0.1 s later.
+    /// isHighlighting stays true until AssignColor, 0.1 s later, applies index i to the part if it
+    /// is still selected.
     /// </summary>
     void SetObjectMaterial(int i)
     {
@@ -134,7 +135,9 @@ public class MatMgr : MonoBehaviour {
     IEnumerator AssignColor(int i)
     {
         yield return new WaitForSeconds(0.1f);
-        selectedObj.SendMessage("SetMaterial", i);
+        if(selectedObj) {
+            selectedObj.SendMessage("SetMaterial", i);
+        }
         SysMgr.isHighlighting = false;
     }
 
@@ -304,7 +307,7 @@ public class MatMgr : MonoBehaviour {
             else if(cName.Contains("black")) {
                 name = "Black";
             }
-            else if(cName.Contains("blue")) {
+            else if(cName.Contains("blue") && !cName.Contains("cobalt")) {
                 name = "Blue";
             }
             else if(cName.Contains("brownstone")) {

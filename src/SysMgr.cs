@@ -176,8 +176,8 @@ public class SysMgr : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The count goes up for every target found, but the tracking flag follows only the latest
-	/// event, so losing one of two targets clears tracking.
+	/// The count goes up for every target found; tracking and tapping stay on until the last
+	/// tracked target is lost.
 	/// </summary>
 	public void TrackingFound ()
 	{
@@ -203,12 +203,12 @@ public class SysMgr : MonoBehaviour
 			trackCount = 0;		
 		}
 
-		if (clickobjmain)
+		if (clickobjmain && trackCount == 0)
 		{
 			clickobjmain.enabled = false;
 		}
 		
-		tracking = false;
+		tracking = trackCount > 0;
 	}
 	
 	public void Screenshot ()

@@ -23,6 +23,8 @@ public class TourLoaderTests : AppTest
 		Assert.False(Obj("ErrorConnection").activeSelf);
 		Assert.Equal(Vector3.zero, Obj("NavigationHelp").transform.position);
 		Assert.True(SysMgr.helpIsOn && SysMgr.levelLoaded);
+		Run("device IPhonePlayer 1280 720\nload Init\nwait 0.1\nload AssetBundle\nwait 1.1");
+		Assert.NotNull(Obj("2017_350-1401_ios(Clone)"));
 		NoErrors();
 	}
 

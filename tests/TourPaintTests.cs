@@ -153,13 +153,14 @@ public class TourPaintTests : AppTest
 		Assert.Equal(Vector3.zero, Obj("SwatchHelp").transform.position);
 		Run("touch 640 700\nwait 0.2");
 
-		Run("orient LandscapeLeft\nsend Home OnClick\nwait 0.1");
+		Run("orient LandscapeRight\nsend Home OnClick\nwait 0.1");
 		Assert.Contains("apply", Get<AudioSource>("SoundManager").played);
 		Assert.Equal(1f, Get<UISprite>("Curtain").alpha);
 		Assert.False(Get<MSPFps>("FPS").enabled);
 		Assert.False(SysMgr.canTap || SysMgr.levelLoaded);
-		Run("wait 0.5");
+		for (int i = 0; i < 60 && Count("### Group 1 called") == 0; i++) Host.Frame();
 		Assert.Contains("### Group 1 called", Output);
+		Assert.Equal(ScreenOrientation.LandscapeRight, UnityEngine.Screen.orientation);
 		Assert.Equal(1, SysMgr.instructions);
 		Assert.Contains("# scene 0 \"Init\" loaded", Output);
 		NoErrors();
@@ -192,10 +193,12 @@ public class TourPaintTests : AppTest
 		Run("send Intro Delete\nwait 0.1");
 		Assert.Null(Obj("Intro"));
 		Assert.True(SysMgr.canTap);
-		Run("send HomeBkup Up\nwait 0.1");
+		Run("orient PortraitUpsideDown\nsend HomeBkup Up\nwait 0.1");
 		Assert.True(Obj("BlackScreen").activeSelf);
 		Assert.False(Get<MSPFps>("FPS").enabled);
-		Run("wait 0.5");
+		for (int i = 0; i < 60 && Count("### Group 2 called") == 0; i++) Host.Frame();
+		Assert.Contains("### Group 2 called", Output);
+		Assert.Equal(ScreenOrientation.PortraitUpsideDown, UnityEngine.Screen.orientation);
 		Assert.Contains("# scene 0 \"Init\" loaded", Output);
 
 		Tour();
@@ -261,11 +264,12 @@ public class TourPaintTests : AppTest
 	{
 		Tour();
 		Tap("slide");
-		foreach (var c in new[] { ("Plastics_BottleGreen", "BOTTLE GREEN"), ("Plastics_ForestGreen", "FOREST GREEN"), ("Plastics_Green", "GREEN") })
+		foreach (var c in new[] { ("Plastics_BottleGreen", "BOTTLE GREEN"), ("Plastics_ForestGreen", "FOREST GREEN"), ("Plastics_Green", "GREEN"), ("Plastics_CobaltBlue", "COBALT BLUE") })
 		{
 			Tap(c.Item1);
 			Assert.Equal(c.Item2, Text("MatName"));
 		}
+		Assert.Equal("sw_Cobalt Blue", Tex("Swatch"));
 		Tap("Apply_Btn");
 		Tap("eco_wall");
 		Tap("EcoArmors_HunterGreen");
@@ -289,6 +293,14 @@ public class TourPaintTests : AppTest
 		Assert.False(SysMgr.swatchIsActive);
 		Assert.False(SysMgr.isHighlighting);
 		Assert.Equal("pr_Green", Mat("slide"));
+
+		// A cancel before the swatch's colour is applied leaves the part as it was.
+		Tap("slide");
+		Run("send Plastics_Red Up\nsend Cancel_Btn Up\nwait 0.15");
+		Assert.False(SysMgr.isHighlighting);
+		Run("wait 0.5");
+		Assert.Equal("pr_Green", Mat("slide"));
+		NoErrors();
 	}
 
 	[Fact]

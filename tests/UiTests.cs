@@ -201,7 +201,7 @@ public class UiTests : AppTest
 		Start();
 		Assert.Equal(new Rect(0.359375f, 0.25f, 0.28125f, 0.5f), Get<Camera>("ViewportCamera").rect);
 		Assert.Equal(0.5f, Get<Camera>("ViewportCamera").orthographicSize);
-		Assert.Equal(-0.7071f, Obj("Billboard").transform.rotation.y, 4);
+		Assert.Equal(new Vector3(-1, 0, 0), Obj("Billboard").transform.forward);
 
 		Run("load CamFeed\nwait 0.55");
 		Assert.Contains("WebCam access: granted", Output);
@@ -212,6 +212,12 @@ public class UiTests : AppTest
 		Host.Quit();
 		Assert.Equal("Blank", Get<Renderer>("CamFeed").material.mainTexture.name);
 		Assert.Contains("camera Camera 0 stopped", Output);
+		WebCamTexture.devices = new WebCamDevice[0];
+		Run("load CamFeed\nwait 1");
+		Assert.True(Obj("Playground").activeSelf);
+		Assert.Equal("Blank", Get<Renderer>("CamFeed").material.mainTexture.name);
+		Host.Quit();
+		NoErrors();
 
 		Run("load Web\nwait 0.1\nsend WebButton0 OnClick");
 		Assert.Equal(2, Count("Video\n"));

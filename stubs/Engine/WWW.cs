@@ -90,7 +90,7 @@ namespace UnityEngine
 		static int BigEndian(byte[] b, int i) { return b[i] << 24 | b[i + 1] << 16 | b[i + 2] << 8 | b[i + 3]; }
 
 		public AssetBundle assetBundle { get { return AssetBundle.FromBytes(bytes, url); } }
-		public void Dispose() { }
+		public void Dispose() { body = null; }
 	}
 
 	public static class Caching
