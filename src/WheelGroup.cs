@@ -19,7 +19,9 @@ public class WheelGroup : MonoBehaviour {
 	}
 	
 	public void Show () {
-		// Slides in to x 1.65729. Hide sends it back out to xPos, which is 5 unless set.
+		// Slides in to x 1.65729. Hide sends it back out to xPos, which is 5 unless set. A clear
+		// still pending from an earlier Hide is dropped, so it can't end a new part's blink early.
+		CancelInvoke("RemoveHighlight");
 		LeanTween.moveX(gameObject, 1.65729f, 0.4f).setEase( LeanTweenType.easeOutQuad );
 	}
 	

@@ -433,6 +433,7 @@ namespace UnityEngine
 		}
 
 		internal static void AddInvoke(MonoBehaviour b, string method, float delay) { invokes.Add((b, method, Time.time + delay)); }
+		internal static void CancelInvoke(MonoBehaviour b, string method) { invokes.RemoveAll(i => ReferenceEquals(i.b, b) && i.method == method); }
 
 		static void RunInvokes()
 		{

@@ -221,6 +221,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
 		public void StopAllCoroutines() { Host.StopCoroutines(this); }
 		public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time); }
+		public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
