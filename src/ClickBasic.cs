@@ -27,17 +27,17 @@ public class ClickBasic : MonoBehaviour {
 	
 	IEnumerator Up ()
 	{
-		Ray ray3 = cam.ScreenPointToRay (Input.mousePosition);
-		RaycastHit hit3 = new RaycastHit ();
+		Ray ray = cam.ScreenPointToRay (Input.mousePosition);
+		RaycastHit hit = new RaycastHit ();
 				
-		if (Physics.Raycast (ray3, out hit3, rayDist)) 
+		if (Physics.Raycast (ray, out hit, rayDist)) 
 		{
 			loading.SetActive (true);
 			
 			// Waits a frame so the loading indicator can show before the receiver does its work.
 			yield return null;
 
-			hit3.collider.gameObject.SendMessage ("Up", SendMessageOptions.DontRequireReceiver);
+			hit.collider.gameObject.SendMessage ("Up", SendMessageOptions.DontRequireReceiver);
 		}
 		
 		

@@ -39,12 +39,12 @@ public class HomeIcon : MonoBehaviour {
 
         // Screen point (0, height) is the top-left corner; the offsets below are added in local
         // units from there.
-        Vector3 _tmp = cam.ScreenToWorldPoint(new Vector3(0, _height,0));
+        Vector3 topLeft = cam.ScreenToWorldPoint(new Vector3(0, _height,0));
 
-        print("Var: " + _tmp);
+        print("Var: " + topLeft);
         
         // Correct locations
-        transform.position = _tmp;
+        transform.position = topLeft;
         Vector3 _local = transform.localPosition;
         if (menu == VirtualMenu.Home)
         {

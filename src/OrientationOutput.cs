@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public class OrientationOutput : MonoBehaviour {
     private GUIText gui;
-    private string orient1;
-    private string orient2;
+    private string deviceOrient;
+    private string screenOrient;
 
 	// Use this for initialization
 	void Start () 
@@ -20,8 +20,8 @@ public class OrientationOutput : MonoBehaviour {
 	    DeviceOrientation device = Input.deviceOrientation;
 	    // Any reading that is not landscape, including FaceUp, FaceDown and Unknown, is shown as
 	    // Portrait.
-	    orient1 = (device == DeviceOrientation.LandscapeLeft || device == DeviceOrientation.LandscapeRight) ? "Landscape" : "Portrait";
-	    orient2 = (Screen.orientation == ScreenOrientation.LandscapeRight || Screen.orientation == ScreenOrientation.LandscapeLeft) ? "Landscape" : "Portrait";
-	    gui.text = "Device: " + orient1 + "\nScreen: " + orient2 + "\nW: " + Screen.width + " H: " + Screen.height + "\nRot Portrait: " + Screen.autorotateToPortrait + "\nRot Landscape Left: " + Screen.autorotateToLandscapeLeft;
+	    deviceOrient = (device == DeviceOrientation.LandscapeLeft || device == DeviceOrientation.LandscapeRight) ? "Landscape" : "Portrait";
+	    screenOrient = (Screen.orientation == ScreenOrientation.LandscapeRight || Screen.orientation == ScreenOrientation.LandscapeLeft) ? "Landscape" : "Portrait";
+	    gui.text = "Device: " + deviceOrient + "\nScreen: " + screenOrient + "\nW: " + Screen.width + " H: " + Screen.height + "\nRot Portrait: " + Screen.autorotateToPortrait + "\nRot Landscape Left: " + Screen.autorotateToLandscapeLeft;
 	}
 }

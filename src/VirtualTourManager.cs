@@ -24,14 +24,14 @@ public class VirtualTourManager : MonoBehaviour {
 
 	public void ActivatePanel (BundleConnect bc) {
 
-		GameObject obj = GetType(bc);
+		GameObject obj = GetPanel(bc);
 		obj.SetActive(true);
 
 	}
 
 	public void DeactivatePanel (BundleConnect bc) {
 
-		GameObject obj = GetType(bc);
+		GameObject obj = GetPanel(bc);
 		obj.SetActive(false);
 
 	}
@@ -39,7 +39,7 @@ public class VirtualTourManager : MonoBehaviour {
 	/// <summary>
 	/// Only Loader and Error map to a panel. Any other value returns null.
 	/// </summary>
-	GameObject GetType (BundleConnect bc) {
+	GameObject GetPanel (BundleConnect bc) {
 
 		GameObject obj = null;
 
