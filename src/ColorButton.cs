@@ -54,11 +54,10 @@ public class ColorButton : MonoBehaviour {
 		// Saved combos are a string of digits, one per combo number 1 to 6; each is stored once,
 		// e.g. saving 3 then 5 gives "35".
 		SysMgr.comboString = PlayerPrefs.GetString ("comboString");
-		string temp = SysMgr.comboString;
 		string addThis = ""+displayNum;
 		
 		// A single-digit check works only because combo numbers stay below 10.
-		if(temp.Contains(addThis)){
+		if(SysMgr.comboString.Contains(addThis)){
 			print("Color: "+displayNum + "already exists.");
 		}else{
 			SysMgr.comboString += addThis;		

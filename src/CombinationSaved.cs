@@ -16,7 +16,6 @@ public class CombinationSaved : MonoBehaviour {
     {
 		// comboNum is read when the message shows, so it must be set before Show starts.
 		msg.text = "Combo "+SysMgr.comboNum+" Saved";
-		Hashtable optional = new Hashtable();
 		LeanTween.moveY(gameObject, 0.0f, 0.5f).setEase(LeanTweenType.easeOutBack);
         yield return new WaitForSeconds(1.5f); 
 		Hide();

@@ -38,10 +38,9 @@ public class CrouchControl : MonoBehaviour
 		isWalking = SysMgr.isWalking = true;	
 		
 		
-		bool tempBool = false;		
-		SysMgr.disableGravity = tempBool;
-		SysMgr.isClimbing = tempBool;
-		isClimbing = tempBool;
+		SysMgr.disableGravity = false;
+		SysMgr.isClimbing = false;
+		isClimbing = false;
 		anim.Play("WalkControl");
 		
 	}
@@ -151,10 +150,9 @@ public class CrouchControl : MonoBehaviour
 		
 		
 		
-		bool tempBool = false;		
-		SysMgr.disableGravity = tempBool;
-		SysMgr.isClimbing = tempBool;
-		isClimbing = tempBool;
+		SysMgr.disableGravity = false;
+		SysMgr.isClimbing = false;
+		isClimbing = false;
 		
 		
 		anim.CrossFade("WalkControl", transitionSpeed);
@@ -188,15 +186,14 @@ public class CrouchControl : MonoBehaviour
 	void ResetFlags(){
 		
 		
-		bool ResetToFalse = false;
-		isClimbing = ResetToFalse;
-		isSliding = ResetToFalse;
-		SysMgr.isCrawling = ResetToFalse;
-		SysMgr.isCrouching = ResetToFalse;
-		SysMgr.isWalking = ResetToFalse;
-		isCrawling = ResetToFalse;
-		isCrouching = ResetToFalse;
-		isWalking = ResetToFalse;
+		isClimbing = false;
+		isSliding = false;
+		SysMgr.isCrawling = false;
+		SysMgr.isCrouching = false;
+		SysMgr.isWalking = false;
+		isCrawling = false;
+		isCrouching = false;
+		isWalking = false;
 	}
 	
 	

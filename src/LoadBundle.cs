@@ -49,8 +49,7 @@ public class LoadBundle : MonoBehaviour {
 		checkURL = SysMgr.GetDomain();
 		
 		//Use the iOS bundle on iOS and the android bundle elsewhere
-		string bExtension = string.Empty;
-		bExtension = SysMgr.os == "ios" ? "_ios" : "_and";
+		string bExtension = SysMgr.os == "ios" ? "_ios" : "_and";
 
 		//Check if bundle name exists, if so load that, otherwise load from local scene
 		if(PlayerPrefs.HasKey("target")) {

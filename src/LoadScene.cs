@@ -8,10 +8,9 @@ public class LoadScene : MonoBehaviour {
 	private bool clicked = false;
 
 	void OnClick () {
-		string _scene = scene;
 		// clicked blocks repeat taps during the 0.75-second delay before loading.
 		if (!clicked) {
-			StartCoroutine(LoadPlayset(_scene));
+			StartCoroutine(LoadPlayset(scene));
 		}
     }
 

@@ -26,8 +26,6 @@ public class ShortcutToMenu : MonoBehaviour {
 	}
 	
 	void Hide () {
-		Hashtable _hashtable = new Hashtable();
-		_hashtable.Add("ease", LeanTweenType.easeInOutQuad);
 		LeanTween.moveY(panel, offset, 0.75f)
 				.setEase(LeanTweenType.easeOutQuad);
 	}

@@ -6,6 +6,5 @@ public class SwapMaterial_i4 : MonoBehaviour {
     
     void Awake ()
     {
-        int res = Screen.width + Screen.height;
     }
 }

@@ -253,8 +253,6 @@ public class SysMgr : MonoBehaviour
 		gui.SetActive (false);
 		watermark.SetActive (true);
 		
-		string newName = fileName + ".png";
-
 		StartCoroutine(ScreenshotManager.Save (fileName, albumName, true));
 		
 		// Gives the save a short head start before the GUI returns and the watermark is hidden.
