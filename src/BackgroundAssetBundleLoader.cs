@@ -24,7 +24,7 @@ public class BackgroundAssetBundleLoader : MonoBehaviour
     private int bytesDownloaded;
 
     // Use this for initialization
-    IEnumerator Start()
+    void Start()
     {
     // Runs only on iOS with width plus height at most 1776 (1136x640 passes); otherwise nothing
     // downloads.
@@ -34,7 +34,6 @@ public class BackgroundAssetBundleLoader : MonoBehaviour
 		this.enabled = false;
 		}
 	else StartCoroutine (Load(playset[counter], counter));
-	return null;
 	}
 	
     /// <summary>

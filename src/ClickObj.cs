@@ -113,7 +113,7 @@ public GameObject canopySwatches;
 		}
 		
 		// A press of at most 0.5 seconds is a tap; anything longer is a hold and selects nothing.
-		SysMgr.isTap = touchTimer <= pressTime ? true : false;
+		SysMgr.isTap = touchTimer <= pressTime;
 		
 		if(SysMgr.isTap) {
 			// Click/tap object

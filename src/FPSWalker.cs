@@ -22,7 +22,7 @@ public class FPSWalker : MonoBehaviour
 	
 	    void Start()
 	{
-		controller = (CharacterController) GetComponent(typeof(CharacterController));
+		controller = GetComponent<CharacterController>();
 	}
 		    
 	void FixedUpdate()
@@ -81,7 +81,7 @@ public class FPSWalker : MonoBehaviour
 	    	
 		
 		// Fires on button release, not press.
-		jumpBtn = Input.GetButtonUp("Jump")? true: false;
+		jumpBtn = Input.GetButtonUp("Jump");
 		
 		
 		

@@ -22,7 +22,7 @@ public class Highlight : MonoBehaviour {
         // Counts as small when width plus height is under 1776. For example, 1280x720 sums to
         // 2000, so it is not small.
         int res = Screen.width + Screen.height;
-        isIphone4 = res < 1776 ? true : false;   
+        isIphone4 = res < 1776;   
         
         // On a mismatch, mat is emptied and the component turns off. canRun then makes every
         // SetMaterial and ResetMaterial call return at once.

@@ -17,7 +17,7 @@ public class Highlight_i4 : MonoBehaviour {
     {
         // Small screen here means a width of at most 960, not the width-plus-height test used by
         // Highlight.
-        isIphone4 = Screen.width <= 960 ? true : false;   
+        isIphone4 = Screen.width <= 960;   
         
         if(iPhone4 == false && isIphone4 == true) {
             mat = new Material[0];
